@@ -1,0 +1,44 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class Menu_Succes_Score_Niveau : MonoBehaviour
+{
+    public int Numero_Niveau;
+    public GameObject No_Death;
+    public GameObject No_Bullet;
+    public GameObject Time_Attack;
+    public TextMeshProUGUI Scoring;
+
+    float Time_Ming;
+
+    private void OnEnable()// a chaque inspection
+    {
+        if(Rewind_Sauvegarde_Manager.Charger_Succes_Cac(Numero_Niveau) == true)
+        {
+            No_Bullet.SetActive(true);
+        }
+        if (Rewind_Sauvegarde_Manager.Charger_Succes_Mort(Numero_Niveau) == true)
+        {
+            No_Death.SetActive(true);
+        }
+        if (Rewind_Sauvegarde_Manager.Charger_Succes_Temps(Numero_Niveau) == true)
+        {
+            Time_Attack.SetActive(true);
+        }
+        if (Rewind_Sauvegarde_Manager.Charger_Timer(Numero_Niveau) != 0)
+        {
+            float Recup_Chrono = Rewind_Sauvegarde_Manager.Charger_Timer(Numero_Niveau);
+            float Chronoms2 = Recup_Chrono / 100f;
+            float Chronoms1 = ((int)((Chronoms2 - (int)Chronoms2) * 100f));
+            float ChronoConv = ((int)(Recup_Chrono / 100f));
+            float ChronoConv2 = (((int)ChronoConv) % 60); //conversion en secondes
+            float ChronoConv3 = (((int)(ChronoConv / 60)) % 60); //conversion en minutes
+
+            Scoring.gameObject.SetActive(true);
+            Scoring.text = string.Format("{0:0}:{1:00}:{2:00}", ChronoConv3, ChronoConv2, Chronoms1);
+        }
+    }
+
+}

@@ -1,0 +1,34 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Temporaire_Fin_Niveau : MonoBehaviour
+{
+
+    public Animator Anim_Ascenseur;
+
+    public Commun_Manager_Niveau Manager_Niveau;
+
+    public float Temps_Attente_Anim = 5;
+
+
+    void OnTriggerEnter(Collider other)
+    {
+        if(other.tag == "Player")
+        {
+            Anim_Ascenseur.Play("Fermeture_Ascenseur");
+            StartCoroutine(Lancement_Fin_Niveau());
+        }
+    }
+
+    IEnumerator Lancement_Fin_Niveau()
+    {
+        Manager_Niveau.GetComponent<Rewind_Score_Manager>().Continuer_Timer(false);
+        Manager_Niveau.GetComponent<Rewind_Score_Manager>().Sauvegarder_Score();
+
+        yield return new WaitForSeconds(Temps_Attente_Anim);
+
+        Manager_Niveau.Lancement_Niveau_Suivant();
+    }
+
+}

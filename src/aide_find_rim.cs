@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Aide_Find_RIM : MonoBehaviour
+{
+    
+}
