@@ -75,6 +75,7 @@ public class Commun_Manager_Niveau : MonoBehaviour
 
         //on cherche les gameObject avec un Tag déterminer
         Joueur = GameObject.FindGameObjectWithTag("Player");
+        Nombre_Ennemie = FindObjectsOfType(typeof(Rewind_Ai_Ennemie)).Length;
         Sound_Manager = GameObject.FindGameObjectWithTag("Sound_Manager").GetComponent<Rewind_Sound_Manager>();
         Ui_Manager = GameObject.FindGameObjectWithTag("Ui_Manager").GetComponent<Rewind_UI_Manager>();
 
