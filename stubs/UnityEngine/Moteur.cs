@@ -67,7 +67,10 @@ namespace UnityEngine
             finally { En_Construction = false; }
             foreach (GameObject o in Objets.Skip(debut).ToList())
             {
-                if (o.activeInHierarchy) { Eveiller_Objet(o); }
+                foreach (MonoBehaviour mb in o.composants.OfType<MonoBehaviour>().Where(m => !m.eveille).ToList())
+                {
+                    Eveiller(mb);
+                }
             }
         }
 

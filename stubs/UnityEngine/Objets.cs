@@ -79,6 +79,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() => composants.OfType<T>().FirstOrDefault();
 
+        public T[] GetComponents<T>() => composants.OfType<T>().ToArray();
+
         public T AddComponent<T>() where T : Component, new()
         {
             T c = new T();
