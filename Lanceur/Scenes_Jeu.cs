@@ -39,6 +39,14 @@ public static class Scenes_Jeu
         return c;
     }
 
+    //Ce qu'on voit : un objet et son rendu
+    static GameObject Visuel(string nom, float x, float z, GameObject parent = null, bool actif = true)
+    {
+        GameObject o = Objet(nom, x, z, "Untagged", parent, actif);
+        o.AddComponent<MeshRenderer>();
+        return o;
+    }
+
     static GameObject Mur(string nom, float x, float z, float rayon = 1, string tag = "Mur")
     {
         GameObject o = Objet(nom, x, z, tag);
@@ -266,7 +274,7 @@ public static class Scenes_Jeu
         perso.Recharge_Pouv_CAC = true;
         perso.Image_Haut_Corps = Objet("Corps_Haut", 0, 0, "Untagged", joueur);
         perso.Image_Bas_Corps = Objet("Corps_Bas", 0, 0, "Untagged", joueur);
-        perso.Image_Mort = Objet("Corps_Mort", 0, 0, "Untagged", joueur, false);
+        perso.Image_Mort = Visuel("Corps_Mort", 0, 0, joueur, false);
         perso.Animator_Perso_Haut = perso.Image_Haut_Corps.AddComponent<Animator>();
         perso.Animator_Perso_Bas = perso.Image_Bas_Corps.AddComponent<Animator>();
         perso.Animation_Ok = true;
@@ -274,7 +282,7 @@ public static class Scenes_Jeu
         perso.Munition_Type = new[] { 6, 10, 15 };
         perso.Puissance_Tremblement = 0.05f;
         perso.Temps_Tremblement = 0.1f;
-        perso.Viseur_Perso = Objet("Viseur", 0, 3, "Untagged", attaque);
+        perso.Viseur_Perso = Visuel("Viseur", 0, 3, attaque);
         perso.Viseur_Souris = new Texture2D(32, 32);
 
         //La sphere de bruit des tirs
@@ -290,7 +298,7 @@ public static class Scenes_Jeu
         camera.transform.eulerAngles = new Vector3(90, 0, 0);
         Tremblement_Camera tremblement = support.AddComponent<Tremblement_Camera>();
         tremblement.Camera_Principal = camera.AddComponent<Camera>();
-        tremblement.Filtre = Objet("Filtre_Sang", 0, 0, "Untagged", camera, false);
+        tremblement.Filtre = Visuel("Filtre_Sang", 0, 0, camera, false);
         tremblement.Temps_Filtre = 0.03f;
         perso.Tremblement_Meth = tremblement;
 
@@ -300,9 +308,8 @@ public static class Scenes_Jeu
             Mur("Bord_" + i, 75 * (float)Math.Sin(i * Math.PI / 4), 75 * (float)Math.Cos(i * Math.PI / 4), 50);
         }
         Objet("Lumiere", 0, 0).AddComponent<Dont_Destroy_Helper>();
-        GameObject sol = Objet("Sol", 0, 0);
+        GameObject sol = Visuel("Sol", 0, 0);
         sol.transform.localScale = new Vector3(50, 1, 50);
-        sol.AddComponent<MeshRenderer>();
         sol.AddComponent<Script_Sol_Resize>();
 
         Balle_Ennemie = Balle("Balle_Ennemie", Projectil_Commun.CollisionTarget.PLAYER, 20);
@@ -328,9 +335,9 @@ public static class Scenes_Jeu
         ia.Image_VIVANT = Objet("Image_Vivant", 0, 0, "Untagged", o);
         ia.Anim_Haut_Corps = Objet("Corps_Haut", 0, 0, "Untagged", ia.Image_VIVANT).AddComponent<Animator>();
         ia.Anim_Bas_Corps = Objet("Corps_Bas", 0, 0, "Untagged", ia.Image_VIVANT).AddComponent<Animator>();
-        ia.Image_MORT = Objet("Image_Mort", 0, 0, "Untagged", o, false);
-        ia.Fx_Mort = Objet("Fx_Mort", 0, 0, "Untagged", o, false);
-        ia.Visuel_Detection = Objet("Visuel_Detection", 0, 0, "Untagged", o, false);
+        ia.Image_MORT = Visuel("Image_Mort", 0, 0, o, false);
+        ia.Fx_Mort = Visuel("Fx_Mort", 0, 0, o, false);
+        ia.Visuel_Detection = Visuel("Visuel_Detection", 0, 0, o, false);
         o.AddComponent<Rewind_Enregisteur_Ennemie>();
         return ia;
     }
@@ -348,8 +355,8 @@ public static class Scenes_Jeu
         victime.AddComponent<Defouloir_AI>();
 
         Aide_Tutoriel aide = Objet("Aide_Tutoriel", 0, 0).AddComponent<Aide_Tutoriel>();
-        aide.Info_Manette = Objet("Aide_Manette", 0, 0, "Untagged", aide.gameObject, false);
-        aide.Info_Souris = Objet("Aide_Souris", 0, 0, "Untagged", aide.gameObject, false);
+        aide.Info_Manette = Image("Aide_Manette", aide.gameObject, false);
+        aide.Info_Souris = Image("Aide_Souris", aide.gameObject, false);
         GameObject bienvenue = Objet("Panneau_Bienvenue", 0, 2);
         bienvenue.AddComponent<TextMeshPro>();
         bienvenue.AddComponent<Objet_Demander_Texte>().Numero_Texte = 18;
@@ -388,16 +395,15 @@ public static class Scenes_Jeu
         automatique.Animation_Porte = porte.AddComponent<Animator>();
         Rewind_Enregisteur_Portes enregistreur_porte = porte.AddComponent<Rewind_Enregisteur_Portes>();
         enregistreur_porte.Support_Porte = automatique;
-        enregistreur_porte.Porte_Ok = Objet("Porte_Intacte", 0, 0, "Untagged", porte);
+        enregistreur_porte.Porte_Ok = Visuel("Porte_Intacte", 0, 0, porte);
         enregistreur_porte.Image_Detruit = true;
-        enregistreur_porte.Porte_Detruit = Objet("Porte_Cassee", 0, 0, "Untagged", porte, false);
+        enregistreur_porte.Porte_Detruit = Visuel("Porte_Cassee", 0, 0, porte, false);
 
         //L'objectif : casser la caisse ouvre la porte de la tourelle et avance la plateforme
         Objectif_Manager objectif = Objet("Objectif", 0, 13).AddComponent<Objectif_Manager>();
         objectif.Porte_Final = new[] { Mur("Porte_Finale", 0, 13, 1.5f) };
         objectif.Mouvement = true;
-        objectif.Objet_Mvm = Objet("Plateforme", 4, 19);
-        objectif.Objet_Mvm.AddComponent<MeshRenderer>();
+        objectif.Objet_Mvm = Visuel("Plateforme", 4, 19);
         objectif.Position_Arrive = new Vector3(4, 0, 15);
         objectif.Joue_Son = true;
         objectif.Numero_Son = 2;
@@ -452,7 +458,7 @@ public static class Scenes_Jeu
         Objets_Mouvement ventilateur = Objet("Ventilateur", -14, 10).AddComponent<Objets_Mouvement>();
         ventilateur.Vitesse = 90;
         ventilateur.Montre = true;
-        Objet("Tapis", -14, 12).AddComponent<MeshRenderer>().gameObject.AddComponent<Changement_Layer_Mesh>();
+        Visuel("Tapis", -14, 12).AddComponent<Changement_Layer_Mesh>();
         Objet("Brouillon", -14, 16).AddComponent<Animator>().gameObject.AddComponent<Brouillon>();
         GameObject cable = Objet("Cable", -20, 8);
         cable.AddComponent<NavMeshAgent>().speed = 1;
