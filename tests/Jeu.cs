@@ -35,6 +35,17 @@ static class Jeu
 
     public static string Texte(string nom) => Composant<TMPro.TMP_Text>(nom).text;
 
+    public static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+    public static GameObject Selection => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
+
+    public static int Nombre(string nom) => Moteur.Objets.Count(o => o.name == nom);
+
+    public static bool A_Joue(string son) => Composant<AudioSource>("Bruitage").Sons_Joues.Exists(c => c.name == son);
+
+    //Ce que fait un bouton : "Classe.Methode" et sa valeur
+    public static void Cliquer(string cible, string valeur = null) => Hote.Cliquer(cible, valeur);
+
     public static void Frames(int nombre) => Moteur.Frames(nombre);
 
     public static void Appuyer(string bouton, int frames = 1)
@@ -42,6 +53,13 @@ static class Jeu
         Manette.Appuyer(bouton);
         Moteur.Frames(frames);
         Manette.Relacher(bouton);
+    }
+
+    //Tue un ennemi au corps a corps, de pres
+    public static void Tuer(string nom)
+    {
+        Face_A(nom, 2.5f);
+        Appuyer("CAC", 16);
     }
 
     //Le joueur pose a distance de l'objet, du cote (dx, dz), le regard tourne vers lui
