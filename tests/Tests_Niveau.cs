@@ -71,6 +71,7 @@ public class Tests_Niveau
         Frames(102);
         Rewind_Controle_Personnage joueur = Composant<Rewind_Controle_Personnage>("Joueur");
         Vector3 camera = Objet("Camera_Principale").transform.position;
+        Manette.Regler_Axe("Regard_Vertical", -1);
         Appuyer("Tirer");
         Assert.Equal(15, Nombre("Balle_Joueur(Clone)"));
         Assert.True(Composant<Collider>("Propagation_Son").enabled);

@@ -163,7 +163,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random Generateur = new System.Random();
+        internal static System.Random Generateur = new System.Random();
 
         public static float value => (float)Generateur.NextDouble();
 

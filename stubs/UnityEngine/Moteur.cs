@@ -39,6 +39,7 @@ namespace UnityEngine
             DG.Tweening.DOTween.Sequences.Clear();
             Rewired.ReInput.Reinitialiser();
             Temps = Reserve_Fixe = 0;
+            Random.Generateur = new System.Random(0);
             Time.frameCount = 0;
             Time.timeScale = 1;
             Time.fixedDeltaTime = 0.02f;
