@@ -200,7 +200,7 @@ public static class Scenes_Jeu
         menu.Credit_PB = bouton_credit;
         menu.Option_PB = slider_musique;
         menu.ListeNiv_PB = boutons[0];
-        menu.Viseur_Souris = new Texture2D(32, 32);
+        menu.Viseur_Souris = new Texture2D(32, 32) { name = "Viseur_Souris" };
         menu.Camera = camera;
         menu.Position_Camera = positions;
     }
@@ -283,7 +283,7 @@ public static class Scenes_Jeu
         perso.Puissance_Tremblement = 0.05f;
         perso.Temps_Tremblement = 0.1f;
         perso.Viseur_Perso = Visuel("Viseur", 0, 3, attaque);
-        perso.Viseur_Souris = new Texture2D(32, 32);
+        perso.Viseur_Souris = new Texture2D(32, 32) { name = "Viseur_Souris" };
 
         //La sphere de bruit des tirs
         GameObject bruit = Objet("Propagation_Son", 0, 0, "Sound");

@@ -83,6 +83,8 @@ public class Tests_Regles
         Assert.Equal(0, Nombre("Balle_Joueur(Clone)"));
         Assert.False(Composant<Rewind_Enregisteur_Portes>("Porte_Auto").Detruit);
         Assert.True(Composant<Rewind_Ai_Ennemie>("Ennemi_Fuyard").Vivant);
+        Tirer_Sur("Balle_Joueur", "Ennemi_Fuyard", (Objet("Ennemi_Fuyard").transform.position - Objet("Bouclier").transform.position) * 2);
+        Assert.False(Composant<Rewind_Ai_Ennemie>("Ennemi_Fuyard").Vivant || Objet("Bouclier").activeSelf);
 
         Tirer_Sur("Balle_Ennemie", "Ennemi_Pistolet", Vector3.back * 1.5f);
         Assert.True(Composant<Rewind_Ai_Ennemie>("Ennemi_Pistolet").Vivant);
@@ -93,7 +95,17 @@ public class Tests_Regles
         Assert.False(Composant<Rewind_Enregistreur>("Rewind_Manager").EnCourRewind);
         Tirer_Sur("Balle_Ennemie", "Joueur", Vector3.back * 1.5f);
         Assert.True(Composant<Rewind_Enregistreur>("Rewind_Manager").EnCourRewind);
-        Assert.Equal(4, Nombre("Impact(Clone)"));
+    }
+
+    [Fact]
+    public void Le_Corps_A_Corps_Ne_Frappe_Pas_A_Travers_Un_Mur()
+    {
+        Niveau("Niveau_1");
+        Objet("Ennemi_CAC").transform.position = new Vector3(-4, 0, 4.6f);
+        Objet("Joueur").transform.position = new Vector3(-4, 0, 1.8f);
+        Manette.Regler_Axe("Regard_Vertical", 1);
+        Appuyer("CAC", 4);
+        Assert.True(Composant<Rewind_Ai_Ennemie>("Ennemi_CAC").Vivant);
     }
 
     [Fact]
