@@ -139,7 +139,6 @@ namespace UnityEngine
         public static int frameCount;
 
         public static float deltaTime => Moteur.Duree_Frame * timeScale;
-        public static float time => (float)Moteur.Temps;
     }
 
     //Les sauvegardes, dans un fichier texte du dossier courant : une ligne cle=valeur
