@@ -14,7 +14,7 @@ static class Jeu
     public static void Charger(string scene, ControllerType controleur = ControllerType.Joystick, string sauvegardes = "")
     {
         Moteur.Reinitialiser();
-        PlayerPrefs.Fichier = Path.GetTempFileName();
+        PlayerPrefs.Fichier = Path.Combine(System.AppContext.BaseDirectory, "PlayerPrefs_Test.txt");
         File.WriteAllText(PlayerPrefs.Fichier, sauvegardes);
         Player.Dernier_Controleur = new Controller { type = controleur };
         Scenes_Jeu.Enregistrer();
