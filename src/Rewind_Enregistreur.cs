@@ -88,7 +88,6 @@ public class Rewind_Enregistreur : MonoBehaviour
         if (Nombre_Dose > 0)
         {
             EnCourRewind = true;
-            Script_Joueur.GetComponent<Rigidbody>().velocity = Vector3.zero;
 
             foreach (Rewind_Enregisteur_Ennemie Enr in Enregistreurs_Ennemie) { if (Enr != null) { Enr.EnRewind = true; } }
             foreach (Rewind_Enregisteur_Portes Enr in Enregistreurs_Porte) { if (Enr != null) { Enr.EnRewind = true; } }
