@@ -428,7 +428,9 @@ public static class Scenes_Jeu
         interactible.Position_Retour = new Vector3(8, 0, -10);
         interactible.Vitesse = 4;
         interactible.Angle_Retour = 90;
-        rebond.AddComponent<Rewind_Enregistreur_Objets>().Numero_Son_Objet = 1;
+        Rewind_Enregistreur_Objets enregistreur_rebond = rebond.AddComponent<Rewind_Enregistreur_Objets>();
+        enregistreur_rebond.Numero_Son_Objet = 1;
+        enregistreur_rebond.Destructible = false;
         Mur("Mur_Rebond", 14, -10, 0.5f, "Finish");
         Mur("Deflecteur", 4, -10, 0.5f, "EditorOnly");
 

@@ -7,6 +7,7 @@ public class Rewind_Enregistreur_Objets : MonoBehaviour
     [Header("A completer")]
     public int Numero_Son_Objet;
     Rewind_Sound_Manager Sound_Manager;
+    public bool Destructible = true;
 
     //L'objectif dont l'objet est un activateur (peut rester vide)
     public Objectif_Manager Objectif;
@@ -83,12 +84,17 @@ public class Rewind_Enregistreur_Objets : MonoBehaviour
 
     public void Destruction_Obj()
     {
+        Sound_Manager.Faire_Son_Objet(Numero_Son_Objet);
+
+        if (!Destructible)
+        {
+            return;
+        }
+
         //Visuellement
         Detruit = true;
         gameObject.GetComponent<Collider>().enabled = false;
         gameObject.GetComponent<Renderer>().enabled = false;
-
-        Sound_Manager.Faire_Son_Objet(Numero_Son_Objet);
 
         if (Objectif != null)
         {

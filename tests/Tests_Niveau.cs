@@ -112,9 +112,10 @@ public class Tests_Niveau
         Appuyer("CAC", 16);
         Assert.True(Composant<Rewind_Enregisteur_Portes>("Porte_Auto").Detruit);
 
-        Face_A("Projectile_Rebondissant", 1.5f, 1, 0);
-        Appuyer("CAC", 3);
+        Face_A("Projectile_Rebondissant", 2, -1, 0);
+        Appuyer("CAC", 4);
         Assert.Equal(joueur.Position_Attaque.transform.eulerAngles.y, Objet("Projectile_Rebondissant").transform.eulerAngles.y, 1);
+        Assert.True(Composant<Collider>("Projectile_Rebondissant").enabled && Composant<Renderer>("Projectile_Rebondissant").enabled);
     }
 
     [Fact]
