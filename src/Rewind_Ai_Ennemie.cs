@@ -70,6 +70,7 @@ public class Rewind_Ai_Ennemie : MonoBehaviour
     public GameObject Le_Joueur;
     public Commun_Manager_Niveau Manager_Niveau;
     public Rewind_Score_Manager Score_Manager;
+    public Rewind_Time_Manager Time_Manager;
     private Rigidbody Rb;
 
     public Rewind_Sound_Manager Sound_Manager;
@@ -102,6 +103,7 @@ public class Rewind_Ai_Ennemie : MonoBehaviour
 
         Manager_Niveau = GameObject.FindGameObjectWithTag("Niveau_Manager").GetComponent<Commun_Manager_Niveau>();
         Score_Manager = GameObject.FindGameObjectWithTag("Niveau_Manager").GetComponent<Rewind_Score_Manager>();
+        Time_Manager = GameObject.FindGameObjectWithTag("Time_Manager").GetComponent<Rewind_Time_Manager>();
         if (Sound_Manager == null)
         {
             Sound_Manager = GameObject.FindGameObjectWithTag("Sound_Manager").GetComponent<Rewind_Sound_Manager>();
@@ -287,6 +289,11 @@ public class Rewind_Ai_Ennemie : MonoBehaviour
 
             if (En_Rewind == false)
             {
+                //Ralentissement a la premiere detection
+                if (A_Detecte_Joueur == false)
+                {
+                    Time_Manager.Ralentissement_Detection(0.25f, 0.1f);
+                }
                 A_Detecte_Joueur = true;
                 if (Fuis == true)
                 {

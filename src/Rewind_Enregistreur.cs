@@ -98,7 +98,7 @@ public class Rewind_Enregistreur : MonoBehaviour
             Ui_Manager.En_Rewind();
             Sound_Manager.Son_Pendant_Rewind();
             Sound_Manager.Attenuation_Son_Rewind();
-            Time_Manager.Stopper_Ralentissement();
+            Time_Manager.Stopper_Ralentissement_Ennemi();
         }
         else
         {

@@ -59,7 +59,7 @@ static class Jeu
     public static void Tuer(string nom)
     {
         Face_A(nom, 2.5f);
-        Appuyer("CAC", 16);
+        Appuyer("CAC", 31);
     }
 
     //Le joueur pose a distance de l'objet, du cote (dx, dz), le regard tourne vers lui

@@ -109,7 +109,7 @@ public class Tests_Niveau
         Assert.True(A_Joue("CAC_Touche"));
 
         Face_A("Porte_Auto", 2.5f);
-        Appuyer("CAC", 16);
+        Appuyer("CAC", 31);
         Assert.True(Composant<Rewind_Enregisteur_Portes>("Porte_Auto").Detruit);
 
         Face_A("Projectile_Rebondissant", 2, -1, 0);
@@ -181,7 +181,7 @@ public class Tests_Niveau
         Assert.Equal(0, ennemi.Navigation_Ennemie.speed);
         Assert.True(Vector3.Angle(ennemi.transform.forward, Objet("Joueur").transform.position - ennemi.transform.position) < 1);
         Assert.Equal(0, Nombre("Balle_Ennemie(Clone)"));
-        Frames(25);
+        Frames(40);
         Assert.Equal(balles, Nombre("Balle_Ennemie(Clone)"));
         Assert.True(A_Joue(son));
     }
@@ -193,7 +193,7 @@ public class Tests_Niveau
         Face_A("Ennemi_CAC", 2.9f, 1, 0);
         Frames(1);
         Assert.Equal("Ennemy_Haut_CAC", Composant<Rewind_Ai_Ennemie>("Ennemi_CAC").Anim_Haut_Corps.Etat);
-        Frames(20);
+        Frames(35);
         Assert.True(Composant<Rewind_Enregistreur>("Rewind_Manager").EnCourRewind);
 
         Niveau("Niveau_1");
@@ -309,7 +309,7 @@ public class Tests_Niveau
     {
         Niveau("Niveau_1");
         Face_A("Ennemi_CAC", 1.5f);
-        Appuyer("Tirer", 6);
+        Appuyer("Tirer", 21);
         Assert.False(Composant<Rewind_Ai_Ennemie>("Ennemi_CAC").Vivant);
         Face_A("Mur_Gauche", 2);
         Appuyer("Tirer", 3);

@@ -87,7 +87,7 @@ public class Tests_Rewind
         Assert.False(Objet("Fin_Niveau").activeSelf);
 
         Face_A("Ennemi_CAC", 2.5f);
-        Appuyer("CAC", 5);
+        Appuyer("CAC", 11);
         Assert.True(Objet("Fin_Niveau").activeSelf);
         Assert.Equal("Ouverture_Ascenseur", Composant<Animator>("Ascenseur").Etat);
         Assert.Contains(Composant<AudioSource>("Bruitage").Sons_Joues, c => c.name == "Ascenseur_Ouverture");

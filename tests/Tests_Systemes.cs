@@ -27,10 +27,17 @@ public class Tests_Systemes
         Assert.False(joueur.En_Cours_Ralentissement);
         Assert.True(A_Joue("Pouvoir_Fin"));
 
-        temps.Ralentissement_Detection(0.5f, 0.2f);
-        Assert.Equal(0.5f, Time.timeScale);
-        temps.Stopper_Ralentissement_Ennemi();
+        Face_A("Ennemi_CAC", 5);
+        Assert.Equal(0.25f, Time.timeScale);
+        Frames(20);
         Assert.Equal(1, Time.timeScale);
+        Frames(5);
+        Assert.True(Composant<Rewind_Ai_Ennemie>("Ennemi_CAC").Entrain_De_Le_Voir && Time.timeScale == 1);
+        Face_A("Ennemi_Pistolet", 5, 1, 0);
+        Assert.Equal(0.25f, Time.timeScale);
+        joueur.Lancement_Rewind_Mort();
+        Frames(1);
+        Assert.True(Composant<Rewind_Enregistreur>("Rewind_Manager").EnCourRewind && Time.timeScale == 1);
         temps.Ralentissement_Pouvoir(0.1f, 0.3f, joueur.gameObject);
         temps.Stopper_Ralentissement();
         Frames(200);
