@@ -126,7 +126,7 @@ public static class Scenes_Jeu
 
     static void Menu_Rk()
     {
-        EventSystem evenements = Managers();
+        Managers();
         GameObject camera = Objet("Camera_Menu", 0, -20, "MainCamera");
         camera.AddComponent<Camera>();
 
@@ -184,11 +184,6 @@ public static class Scenes_Jeu
         }
         liste.AddComponent<Menu_Selection_Niveau>().Tout_Les_Niveaux = boutons;
         Texte("Bouton_Retour_Niveaux", liste, 7);
-
-        //Quand la fenetre montre le niveau suivant, son bouton est selectionne
-        Menu_Intermediaire_Test_Selection selection = Objet("Selection_Niveau_1", 0, 0, "Untagged", boutons[1]).AddComponent<Menu_Intermediaire_Test_Selection>();
-        selection.myEventSystem = evenements;
-        selection.Test = boutons[1];
 
         Menu_Principal menu = principal.AddComponent<Menu_Principal>();
         menu.Menu_Main = main;
@@ -494,10 +489,16 @@ public static class Scenes_Jeu
 
     static void FinBeta()
     {
-        Managers();
+        EventSystem evenements = Managers();
         Objet("Camera_Fin", 0, 0, "MainCamera").AddComponent<Camera>();
         GameObject fin = Objet("Fin_Beta", 0, 0);
         Texte("Texte_Fin", fin, 21);
-        Texte("Bouton_Menu", fin, 14).AddComponent<FinBeta_Lancer_Niveau>();
+        GameObject bouton_menu = Texte("Bouton_Menu", fin, 14);
+        bouton_menu.AddComponent<FinBeta_Lancer_Niveau>();
+
+        //Quand la fenetre change, son bouton est selectionne pour la manette
+        Menu_Intermediaire_Test_Selection selection = Objet("Selection_Menu", 0, 0, "Untagged", fin).AddComponent<Menu_Intermediaire_Test_Selection>();
+        selection.myEventSystem = evenements;
+        selection.Test = bouton_menu;
     }
 }

@@ -13,6 +13,8 @@ public class Tests_Menu
         Assert.True(Composant<AudioSource>("Musique").isPlaying);
         Assert.Equal("Musique_Menu", Composant<AudioSource>("Musique").clip.name);
         Assert.Equal("Bouton_Commencer", Selection.name);
+        Charger("Menu_Rk", sauvegardes: "Niveau_En_Cour=1");
+        Assert.Equal("Bouton_Commencer", Selection.name);
     }
 
     [Theory]
@@ -147,7 +149,7 @@ public class Tests_Menu
     [Fact]
     public void J13_La_Fenetre_Qui_Se_Reveille_Selectionne_Son_Bouton()
     {
-        Charger("Menu_Rk", sauvegardes: "Niveau_En_Cour=1");
-        Assert.Equal("Bouton_Niveau_1", Selection.name);
+        Charger("FinBeta");
+        Assert.Equal("Bouton_Menu", Selection.name);
     }
 }

@@ -133,7 +133,7 @@ public class Tests_Systemes
         Manette.Regler_Axe("Mouvement_Horizontal", -1);
         Manette.Regler_Axe("Mouvement_Vertical", 1);
         Frames(15);
-        Assert.Equal("Frappez ou tirez sur la cible", Texte("Panneau_Cible"));
+        Assert.Equal("Tirez sur la cible", Texte("Panneau_Cible"));
         Assert.Null(Objet("Declencheur_Tutoriel"));
         Niveau("Tutoriel", Rewired.ControllerType.Mouse);
         Assert.True(Objet("Aide_Souris").activeSelf && !Objet("Aide_Manette").activeSelf);
