@@ -31,7 +31,7 @@ public class Menu_Succes_Score_Niveau : MonoBehaviour
         {
             float Recup_Chrono = Rewind_Sauvegarde_Manager.Charger_Timer(Numero_Niveau);
             float Chronoms2 = Recup_Chrono / 100f;
-            float Chronoms1 = ((int)((Chronoms2 - (int)Chronoms2) * 100f));
+            float Chronoms1 = ((int)Recup_Chrono % 100);
             float ChronoConv = ((int)(Recup_Chrono / 100f));
             float ChronoConv2 = (((int)ChronoConv) % 60); //conversion en secondes
             float ChronoConv3 = (((int)(ChronoConv / 60)) % 60); //conversion en minutes

@@ -116,7 +116,7 @@ public class Niveau_Intermediaire : MonoBehaviour
         #region sauvegarde timer
         float Recup_Chrono = Rewind_Sauvegarde_Manager.Charger_Timer(Num_Lvl);
         float Chronoms2 = Recup_Chrono / 100f;
-        float Chronoms1 = ((int)((Chronoms2 - (int)Chronoms2) * 100f));
+        float Chronoms1 = ((int)Recup_Chrono % 100);
         float ChronoConv = ((int)(Recup_Chrono / 100f));
         float ChronoConv2 = (((int)ChronoConv) % 60); //conversion en secondes
         float ChronoConv3 = (((int)(ChronoConv / 60)) % 60); //conversion en minutes

@@ -125,12 +125,12 @@ public class Tests_Menu
     [Fact]
     public void J11_Les_Medailles_Et_Le_Meilleur_Temps_D_Un_Niveau()
     {
-        Charger("Menu_Rk", sauvegardes: "Niveau_En_Cour=1\nSucces_Niveau_0=1000101\nTimer_Niveau_0=10006543");
+        Charger("Menu_Rk", sauvegardes: "Niveau_En_Cour=1\nSucces_Niveau_0=1000101\nTimer_Niveau_0=10012345");
         GameObject succes = Objet("Succes_Niveau_0");
         Assert.True(succes.GetComponent<Menu_Succes_Score_Niveau>().No_Death.activeSelf);
         Assert.False(succes.GetComponent<Menu_Succes_Score_Niveau>().No_Bullet.activeSelf);
         Assert.True(succes.GetComponent<Menu_Succes_Score_Niveau>().Time_Attack.activeSelf);
-        Assert.Equal("1:05:43", succes.GetComponent<Menu_Succes_Score_Niveau>().Scoring.text);
+        Assert.Equal("2:03:45", succes.GetComponent<Menu_Succes_Score_Niveau>().Scoring.text);
         Assert.False(Objet("Succes_Niveau_1").GetComponent<Menu_Succes_Score_Niveau>().Scoring.gameObject.activeSelf);
     }
 

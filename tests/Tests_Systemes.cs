@@ -189,17 +189,17 @@ public class Tests_Systemes
     [Fact]
     public void J47_Les_Resultats_Puis_Le_Niveau_Suivant_Ou_Le_Menu()
     {
-        Charger("Menu_Rk", sauvegardes: "Succes_Niveau_0=1000011\nTimer_Niveau_0=10001250");
+        Charger("Menu_Rk", sauvegardes: "Succes_Niveau_0=1000011\nTimer_Niveau_0=10001148");
         Rewind_Information_Niveau info = Composant<Rewind_Information_Niveau>("Info_Manager");
         info.Niveau_A_Lancer("Niveau_1");
-        info.Enregistrement_Score_Niveau(0, 1250, false, true, false);
+        info.Enregistrement_Score_Niveau(0, 1148, false, true, false);
         Moteur.Charger_Scene("Niveau_Transition");
         Frames(101);
         Niveau_Intermediaire resultats = Composant<Niveau_Intermediaire>("Niveau_Intermediaire");
         Assert.Equal("Niveau 0", Texte("Texte_Niveau"));
         Assert.True(resultats.MedaillesWinSave[0].activeSelf && resultats.MedaillesWinSave[1].activeSelf && resultats.MedaillesWin[1].activeSelf);
         Assert.False(resultats.MedaillesWin[0].activeSelf);
-        Assert.Equal("0:12:50", Texte("Texte_Temps"));
+        Assert.Equal("0:11:48", Texte("Texte_Temps"));
         Assert.True(resultats.New_Best.activeSelf);
         Assert.Equal("Bouton_Continuer", Selection.name);
 
