@@ -265,6 +265,7 @@ public static class Scenes_Jeu
         perso.Position_Attaque = attaque;
         perso.Position_Gun = Objet("Point_Tir", 0, 0.7f, "Untagged", attaque).transform;
         perso.Position_Cac = Objet("Point_CAC", 0, 1, "Untagged", attaque).transform;
+        perso.Position_Cac.eulerAngles = new Vector3(90, 0, 0);
         perso.Distance_Touche_Cac = 1.5f;
         perso.Recharge_Pouv_CAC = true;
         perso.Image_Haut_Corps = Objet("Corps_Haut", 0, 0, "Untagged", joueur);

@@ -477,7 +477,7 @@ public class Rewind_Controle_Personnage : MonoBehaviour
 
         //On cree un rayon de direction du personnage
 
-        foreach (RaycastHit Info_Ennemie in Physics.SphereCastAll(Position_Cac.position, Distance_Touche_Cac, Position_Cac.up))
+        foreach (RaycastHit Info_Ennemie in Physics.SphereCastAll(Position_Cac.position, Distance_Touche_Cac, Position_Cac.up, Distance_Touche_Cac))
         {
             if (Info_Ennemie.collider != null && Info_Ennemie.collider.tag == "Mechant")
             {

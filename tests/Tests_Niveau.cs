@@ -103,6 +103,9 @@ public class Tests_Niveau
     public void J18_Le_Corps_A_Corps_Tue_Casse_Et_Renvoie()
     {
         Rewind_Controle_Personnage joueur = Niveau("Niveau_1");
+        Face_A("Caisse", 6);
+        Appuyer("CAC", 31);
+        Assert.False(Composant<Rewind_Enregistreur_Objets>("Caisse").Detruit);
         Tuer("Ennemi_CAC");
         Assert.False(Composant<Rewind_Ai_Ennemie>("Ennemi_CAC").Vivant);
         Assert.Equal("4", Texte("Info_Dose"));

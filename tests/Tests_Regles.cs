@@ -150,7 +150,7 @@ public class Tests_Regles
         Niveau("Niveau_1");
         Face_A("Caisse", 2);
         Appuyer("CAC", 16);
-        Face_A("Porte_Auto", 2.5f);
+        Face_A("Porte_Auto", 2.5f, 1, 0);
         Appuyer("CAC", 16);
         Tuer("Ennemi_CAC");
         Objet("Joueur").transform.position = Vector3.zero;

@@ -97,8 +97,8 @@ namespace UnityEngine
             Colliders().Where(c => Vector3.Distance(c.transform.position, position) <= radius + c.Rayon)
                 .OrderBy(c => Vector3.Distance(c.transform.position, position)).ToArray();
 
-        //Une sphere lancee sans fin ; ce qu'elle touche des le depart est a la distance 0
-        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction)
+        //Une sphere lancee jusqu'a maxDistance ; ce qu'elle touche des le depart est a la distance 0
+        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance)
         {
             Vector3 d = direction.normalized;
             var touches = new List<RaycastHit>();
@@ -110,9 +110,8 @@ namespace UnityEngine
                 {
                     touches.Add(new RaycastHit { collider = c, distance = 0, point = Vector3.zero });
                 }
-                else if (b * b - k >= 0 && -b - (float)Math.Sqrt(b * b - k) >= 0)
+                else if (b * b - k >= 0 && -b - (float)Math.Sqrt(b * b - k) is float t && t >= 0 && t <= maxDistance)
                 {
-                    float t = -b - (float)Math.Sqrt(b * b - k);
                     Vector3 centre = origin + d * t;
                     touches.Add(new RaycastHit { collider = c, distance = t, point = centre + (c.transform.position - centre).normalized * radius });
                 }
