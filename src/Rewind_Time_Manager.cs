@@ -53,6 +53,7 @@ public class Rewind_Time_Manager : MonoBehaviour
         }
         //on applique le changement
         Time.timeScale = Timing;
+        Time.fixedDeltaTime = Time.timeScale * 0.02f;
 
     }
 
@@ -65,8 +66,11 @@ public class Rewind_Time_Manager : MonoBehaviour
     //Ralentissement en appel de pouvoir grace à une coroutine 
     public void Ralentissement_Pouvoir(float Changement, float Temps_Changement, GameObject Joueur)
     {
+        //un ralentissement de detection en route s'arrete, le pouvoir prend sa place
+        Stopper_Ralentissement_Ennemi();
         //en cour d'effet on met true
         En_Cours_Ralentissement = true;
+        Ennemie_Ralentissement = false;
 
         //lancement de la couritine
         Ralentissement_Times = Ralentissement_P(Changement, Temps_Changement, Joueur);
@@ -87,6 +91,7 @@ public class Rewind_Time_Manager : MonoBehaviour
         yield return new WaitForSeconds(Temps_Changement);
         //apupelle le script du joueurr pour mettre fin au pouvoir 
         Time.timeScale = 1;
+        Time.fixedDeltaTime = Time.timeScale * 0.02f;
         Joueur.GetComponent<Rewind_Controle_Personnage>().Fin_Pouvoir_Ralentissement();
         En_Cours_Ralentissement = false;
 
@@ -96,11 +101,12 @@ public class Rewind_Time_Manager : MonoBehaviour
     //Enlever le ralentissemnt si on est en cours de route pour éviter les bugs 
     public void Stopper_Ralentissement()
     {
-        if (En_Cours_Ralentissement == true)
+        if (En_Cours_Ralentissement == true && Ennemie_Ralentissement == false)
         {
             En_Cours_Ralentissement = false;
             StopCoroutine(Ralentissement_Times);
             Time.timeScale = 1;
+            Time.fixedDeltaTime = Time.timeScale * 0.02f;
 
         }
     }
@@ -123,6 +129,7 @@ public class Rewind_Time_Manager : MonoBehaviour
         {
             //changement des bool 
             En_Cours_Ralentissement = true;
+            Ennemie_Ralentissement = true;
             //on effectue le ralentissement 
             Detection_Ralentissement = Ralentissement_En(Changement, Temps);
             StartCoroutine(Detection_Ralentissement);
@@ -140,6 +147,7 @@ public class Rewind_Time_Manager : MonoBehaviour
         yield return new WaitForSeconds(Temps);
 
         Time.timeScale = 1;
+        Time.fixedDeltaTime = Time.timeScale * 0.02f;
         En_Cours_Ralentissement = false;
 
     }
@@ -147,11 +155,12 @@ public class Rewind_Time_Manager : MonoBehaviour
     //Enlever le ralentissemnt si on est en cours de route pour éviter les bugs 
     public void Stopper_Ralentissement_Ennemi()
     {
-        if (En_Cours_Ralentissement == true)
+        if (En_Cours_Ralentissement == true && Ennemie_Ralentissement == true)
         {
             En_Cours_Ralentissement = false;
             StopCoroutine(Detection_Ralentissement);
             Time.timeScale = 1;
+            Time.fixedDeltaTime = Time.timeScale * 0.02f;
 
         }
     }

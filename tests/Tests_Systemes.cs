@@ -23,17 +23,18 @@ public class Tests_Systemes
         Frames(140);
         Assert.Equal(0.1f, Time.timeScale);
         Frames(20);
-        Assert.Equal(1, Time.timeScale);
+        Assert.Equal((1f, 0.02f), (Time.timeScale, Time.fixedDeltaTime));
         Assert.False(joueur.En_Cours_Ralentissement);
         Assert.True(A_Joue("Pouvoir_Fin"));
 
         Face_A("Ennemi_CAC", 5);
         Assert.Equal(0.25f, Time.timeScale);
         Frames(20);
-        Assert.Equal(1, Time.timeScale);
+        Assert.Equal((1f, 0.02f), (Time.timeScale, Time.fixedDeltaTime));
         Frames(5);
         Assert.True(Composant<Rewind_Ai_Ennemie>("Ennemi_CAC").Entrain_De_Le_Voir && Time.timeScale == 1);
         Face_A("Ennemi_Pistolet", 5, 1, 0);
+        temps.Stopper_Ralentissement();
         Assert.Equal(0.25f, Time.timeScale);
         joueur.Lancement_Rewind_Mort();
         Frames(1);
@@ -42,6 +43,17 @@ public class Tests_Systemes
         temps.Stopper_Ralentissement();
         Frames(200);
         Assert.Equal(1, Time.timeScale);
+
+        temps.Ralentissement_Detection(0.25f, 0.1f);
+        temps.Ralentissement_Pouvoir(0.1f, 0.3f, joueur.gameObject);
+        Frames(60);
+        Assert.Equal(0.1f, Time.timeScale);
+        temps.Stopper_Ralentissement();
+        Assert.Equal(1, Time.timeScale);
+        temps.Ralentissement_Pouvoir(0.1f, 0.3f, joueur.gameObject);
+        temps.Changement_Timing(0.5f);
+        Frames(200);
+        Assert.Equal((0.5f, 0.01f), (Time.timeScale, Time.fixedDeltaTime));
     }
 
     [Fact]
