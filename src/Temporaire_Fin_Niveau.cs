@@ -11,11 +11,14 @@ public class Temporaire_Fin_Niveau : MonoBehaviour
 
     public float Temps_Attente_Anim = 5;
 
+    //la fin ne se lance qu'une fois
+    bool Fin_Lancee = false;
 
     void OnTriggerEnter(Collider other)
     {
-        if(other.tag == "Player")
+        if(other.tag == "Player" && Fin_Lancee == false)
         {
+            Fin_Lancee = true;
             Anim_Ascenseur.Play("Fermeture_Ascenseur");
             StartCoroutine(Lancement_Fin_Niveau());
         }

@@ -221,6 +221,11 @@ public class Tests_Niveau
         Assert.True(Rewind_Sauvegarde_Manager.Charger_Succes_Cac(0));
         Assert.True(Rewind_Sauvegarde_Manager.Charger_Succes_Mort(0));
         Assert.True(Rewind_Sauvegarde_Manager.Charger_Timer(0) > 0);
+        Objet("Joueur").transform.position = Vector3.zero;
+        Frames(2);
+        Objet("Joueur").transform.position = Objet("Fin_Niveau").transform.position;
+        Frames(2);
+        Assert.Equal(Rewind_Sauvegarde_Manager.Charger_Timer(0), Composant<Rewind_Information_Niveau>("Info_Manager").Timer_Niveau);
         Frames(250);
         Assert.Equal("Niveau_Transition", Scene);
         Assert.Equal("Niveau_1", Composant<Rewind_Information_Niveau>("Info_Manager").Niveau_Suivant);
