@@ -27,7 +27,7 @@ public class Cable_Test : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float Distance1 = Vector3.Distance(transform.position, Destination1.transform.position);
+        float Distance1 = Vector3.Distance(transform.position, new Vector3(Destination1.transform.position.x, transform.position.y, Destination1.transform.position.z));
 
         if(Obstacle == true && Distance1 < 0.5f)
         {

@@ -157,6 +157,7 @@ public class Tests_Systemes
         TextWriter console = Console.Out, journal = new StringWriter();
         Console.SetOut(journal);
         Niveau("Niveau_1");
+        Objet("Cable_Destination_1").transform.position += Vector3.up;
         Assert.Equal(new Vector2(250, 250), Composant<Renderer>("Sol").material.mainTextureScale);
         Assert.Equal("Sols", Composant<Renderer>("Tapis").sortingLayerName);
         Assert.Equal("Cable_Allume", Composant<TrailRenderer>("Cable").material.name);
