@@ -113,7 +113,7 @@ public class Projectil_Interactible : MonoBehaviour
 
     public void Revoie_Joueur(float Direction)
     {
-        this.transform.eulerAngles = new Vector3(this.transform.eulerAngles.x, Direction, this.transform.eulerAngles.y);
+        this.transform.eulerAngles = new Vector3(this.transform.eulerAngles.x, Direction, this.transform.eulerAngles.z);
 
         Rentre_Dans_Truc = false;
     }
@@ -121,14 +121,14 @@ public class Projectil_Interactible : MonoBehaviour
     void Retour_Zone_Stockage()
     {
         this.transform.position = Zone_Stockage;
-        this.transform.eulerAngles = new Vector3(this.transform.eulerAngles.x, Angle_Retour, this.transform.eulerAngles.y);
+        this.transform.eulerAngles = new Vector3(this.transform.eulerAngles.x, Angle_Retour, this.transform.eulerAngles.z);
 
         Rentre_Dans_Truc = false;
     }
 
     void Rebond_Mur(float Direction)
     {
-        this.transform.eulerAngles = new Vector3(this.transform.eulerAngles.x, Direction, this.transform.eulerAngles.y);
+        this.transform.eulerAngles = new Vector3(this.transform.eulerAngles.x, Direction, this.transform.eulerAngles.z);
 
         Rentre_Dans_Truc = false;
     }

@@ -483,7 +483,7 @@ public class Rewind_Ai_Ennemie : MonoBehaviour
             Image_MORT.transform.position = new Vector3(this.gameObject.transform.position.x, Image_MORT.transform.position.y + this.gameObject.transform.position.y,
                 this.gameObject.transform.position.z);
 
-            Fx_Mort.transform.eulerAngles = new Vector3(90, Angle_Mort + 180, Fx_Mort.transform.rotation.z);
+            Fx_Mort.transform.eulerAngles = new Vector3(90, Angle_Mort + 180, Fx_Mort.transform.eulerAngles.z);
             Fx_Mort.SetActive(true);
             Image_MORT.SetActive(true);
 
