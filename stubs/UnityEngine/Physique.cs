@@ -109,8 +109,11 @@ namespace UnityEngine
                 if (k <= 0)
                 {
                     touches.Add(new RaycastHit { collider = c, distance = 0, point = Vector3.zero });
+                    continue;
                 }
-                else if (b * b - k >= 0 && -b - (float)Math.Sqrt(b * b - k) is float t && t >= 0 && t <= maxDistance)
+                if (b * b - k < 0) { continue; }
+                float t = -b - (float)Math.Sqrt(b * b - k);
+                if (t >= 0 && t <= maxDistance)
                 {
                     Vector3 centre = origin + d * t;
                     touches.Add(new RaycastHit { collider = c, distance = t, point = centre + (c.transform.position - centre).normalized * radius });
