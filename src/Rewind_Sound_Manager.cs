@@ -42,7 +42,7 @@ public class Rewind_Sound_Manager : MonoBehaviour
     [Header("Autres")]
     public bool Vibration_Manette = false;
 
-    private System.Collections.IEnumerator AttenuaSon;
+    private IEnumerator AttenuaSon;
 
     // Start is called before the first frame update
     void Awake()

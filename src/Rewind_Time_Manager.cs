@@ -80,7 +80,7 @@ public class Rewind_Time_Manager : MonoBehaviour
 
 
     }
-    private System.Collections.IEnumerator Ralentissement_Times;
+    private IEnumerator Ralentissement_Times;
     //On gère l'effet ralentir avec une couritine et on appelle la fonction du joueur à la fin 
     IEnumerator Ralentissement_P(float Changement, float Temps_Changement, GameObject Joueur)
     {
@@ -117,7 +117,7 @@ public class Rewind_Time_Manager : MonoBehaviour
 
     //Variables
     private bool En_Cours_Ralentissement;
-    private System.Collections.IEnumerator Detection_Ralentissement;
+    private IEnumerator Detection_Ralentissement;
 
 
 
