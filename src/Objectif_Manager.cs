@@ -115,9 +115,9 @@ public class Objectif_Manager : MonoBehaviour
     /// Removes one activator for good, then resyncs. Removing the last one opens without playing
     /// the sound.
     /// </summary>
-    public void Retirer_Objectif(GameObject num)
+    public void Retirer_Objectif(GameObject Activateur)
     {
-        Activator.Remove(num);
+        Activator.Remove(Activateur);
         Objectif_En_Plus();
     }
 }

@@ -32,9 +32,9 @@ public class Rewind_Information_Niveau : MonoBehaviour
     }
 
     //Enregistrement du niveau a lancer suivant
-    public void Niveau_A_Lancer(string Num_Niv)
+    public void Niveau_A_Lancer(string Nom_Niv)
     {
-        Niveau_Suivant = Num_Niv;
+        Niveau_Suivant = Nom_Niv;
     }
 
     //Enregistrement du score du niveau fini
