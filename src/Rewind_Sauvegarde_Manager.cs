@@ -59,18 +59,18 @@ public static class Rewind_Sauvegarde_Manager
         //Données 
 
         //Nom de la sauvegarde
-        string Num_Niveau = "Timer_Niveau_" + Num_Lvl;
+        string Nom_Sauvegarde = "Timer_Niveau_" + Num_Lvl;
 
         //Si elle existe on récupère et on vérifie avec un calcul 
 
-        if (PlayerPrefs.HasKey(Num_Niveau))
+        if (PlayerPrefs.HasKey(Nom_Sauvegarde))
         {
             //On prend le score actuel 
-            int actuelScore = PlayerPrefs.GetInt(Num_Niveau);
+            int actuelScore = PlayerPrefs.GetInt(Nom_Sauvegarde);
 
             //On prend les valeurs 
-            int Numeor = actuelScore / 100000 * 100000;
-            int Temp = actuelScore - Numeor;
+            int Partie_Niveau = actuelScore / 100000 * 100000;
+            int Temp = actuelScore - Partie_Niveau;
             //Calcul 
             if (Temp < Time)
             {
@@ -86,7 +86,7 @@ public static class Rewind_Sauvegarde_Manager
 
         //On sauvegarde avec le nouveau calcul/Nom
         int Sauvegarde = (100 + Num_Lvl) *100000 + Time;
-        PlayerPrefs.SetInt(Num_Niveau,Sauvegarde);
+        PlayerPrefs.SetInt(Nom_Sauvegarde,Sauvegarde);
     }
 
 
@@ -95,12 +95,12 @@ public static class Rewind_Sauvegarde_Manager
     //Sauvegarder succes niveau ( X Pour valider , X pour pas valider)
     public static void Sauvegarder_Succes(int Num_Lvl, int Tps, int Cac, int Death)
     {
-        string Num_Niveau = "Succes_Niveau_" + Num_Lvl;
+        string Nom_Sauvegarde = "Succes_Niveau_" + Num_Lvl;
 
-        if (PlayerPrefs.HasKey(Num_Niveau))
+        if (PlayerPrefs.HasKey(Nom_Sauvegarde))
         {
             //On prend le score actuel 
-            int actuelScore = PlayerPrefs.GetInt(Num_Niveau);
+            int actuelScore = PlayerPrefs.GetInt(Nom_Sauvegarde);
 
             //death
             int Num_Death = actuelScore / 10 * 10;
@@ -137,7 +137,7 @@ public static class Rewind_Sauvegarde_Manager
 
         //On sauvegarde avec le nouveau calcul/Valeur/Nom  
         int Sauvegardeintelligente = (100 + Num_Lvl) * 10000 + Tps * 100 + Cac * 10 + Death;
-        PlayerPrefs.SetInt(Num_Niveau, Sauvegardeintelligente);
+        PlayerPrefs.SetInt(Nom_Sauvegarde, Sauvegardeintelligente);
 
 
         //SAUVEGARDE : Pour pas se faire chier 
@@ -158,16 +158,16 @@ public static class Rewind_Sauvegarde_Manager
     {
         //Nom sauvegarde 
 
-        string Num_Niveau = "Timer_Niveau_" + Num_Lvl;
+        string Nom_Sauvegarde = "Timer_Niveau_" + Num_Lvl;
 
-        if (PlayerPrefs.HasKey(Num_Niveau))
+        if (PlayerPrefs.HasKey(Nom_Sauvegarde))
         {
 
             //On récupère la sauvegarde
-            int actuelScore = PlayerPrefs.GetInt(Num_Niveau);
+            int actuelScore = PlayerPrefs.GetInt(Nom_Sauvegarde);
 
-            int Numeor = actuelScore / 100000 * 100000;
-            int Temp = actuelScore-Numeor;
+            int Partie_Niveau = actuelScore / 100000 * 100000;
+            int Temp = actuelScore-Partie_Niveau;
             //on renvoie la valeur gagné 
             return Temp;
 
@@ -187,15 +187,15 @@ public static class Rewind_Sauvegarde_Manager
     public static bool Charger_Succes_Mort(int Num_Lvl)
     {
         //Nom sauvegarde succes 
-        string Num_Niveau = "Succes_Niveau_" + Num_Lvl;
+        string Nom_Sauvegarde = "Succes_Niveau_" + Num_Lvl;
 
         //Si existe on récupère la valeur 
-        if (PlayerPrefs.HasKey(Num_Niveau))
+        if (PlayerPrefs.HasKey(Nom_Sauvegarde))
         {
-            int actuelScore = PlayerPrefs.GetInt(Num_Niveau);
-            int Num_Tps = actuelScore / 10 * 10;
-            int Temp_Tps = actuelScore - Num_Tps;
-            if (Temp_Tps == 1)
+            int actuelScore = PlayerPrefs.GetInt(Nom_Sauvegarde);
+            int Num_Death = actuelScore / 10 * 10;
+            int Temp_Death = actuelScore - Num_Death;
+            if (Temp_Death == 1)
             {
                 return true;
             }
@@ -216,15 +216,15 @@ public static class Rewind_Sauvegarde_Manager
     public static bool Charger_Succes_Cac(int Num_Lvl)
     {
         //Nom sauvegarde succes 
-        string Num_Niveau = "Succes_Niveau_" + Num_Lvl;
+        string Nom_Sauvegarde = "Succes_Niveau_" + Num_Lvl;
 
         //Si existe on récupère la valeur 
-        if (PlayerPrefs.HasKey(Num_Niveau))
+        if (PlayerPrefs.HasKey(Nom_Sauvegarde))
         {
-            int actuelScore = PlayerPrefs.GetInt(Num_Niveau);
-            int Num_Tps = actuelScore / 100 * 100;
-            int Temp_Tps = (actuelScore - Num_Tps) / 10;
-            if (Temp_Tps == 1)
+            int actuelScore = PlayerPrefs.GetInt(Nom_Sauvegarde);
+            int Num_Cac = actuelScore / 100 * 100;
+            int Temp_Cac = (actuelScore - Num_Cac) / 10;
+            if (Temp_Cac == 1)
             {
                 return true;
             }
@@ -245,12 +245,12 @@ public static class Rewind_Sauvegarde_Manager
     public static bool Charger_Succes_Temps(int Num_Lvl)
     {
         //Nom sauvegarde succes 
-        string Num_Niveau = "Succes_Niveau_" + Num_Lvl;
+        string Nom_Sauvegarde = "Succes_Niveau_" + Num_Lvl;
 
         //Si existe on récupère la valeur 
-        if (PlayerPrefs.HasKey(Num_Niveau))
+        if (PlayerPrefs.HasKey(Nom_Sauvegarde))
         {
-            int actuelScore = PlayerPrefs.GetInt(Num_Niveau);
+            int actuelScore = PlayerPrefs.GetInt(Nom_Sauvegarde);
             int Num_Tps = actuelScore / 1000 * 1000;
             int Temp_Tps = (actuelScore - Num_Tps) / 100;
             if (Temp_Tps == 1)
