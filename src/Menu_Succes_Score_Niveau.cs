@@ -30,14 +30,13 @@ public class Menu_Succes_Score_Niveau : MonoBehaviour
         if (Rewind_Sauvegarde_Manager.Charger_Timer(Numero_Niveau) != 0)
         {
             float Recup_Chrono = Rewind_Sauvegarde_Manager.Charger_Timer(Numero_Niveau);
-            float Chronoms2 = Recup_Chrono / 100f;
-            float Chronoms1 = ((int)Recup_Chrono % 100);
-            float ChronoConv = ((int)(Recup_Chrono / 100f));
-            float ChronoConv2 = (((int)ChronoConv) % 60); //conversion en secondes
-            float ChronoConv3 = (((int)(ChronoConv / 60)) % 60); //conversion en minutes
+            float Centiemes = ((int)Recup_Chrono % 100);
+            float Secondes_Totales = ((int)(Recup_Chrono / 100f));
+            float Secondes = (((int)Secondes_Totales) % 60); //conversion en secondes
+            float Minutes = (((int)(Secondes_Totales / 60)) % 60); //conversion en minutes
 
             Scoring.gameObject.SetActive(true);
-            Scoring.text = string.Format("{0:0}:{1:00}:{2:00}", ChronoConv3, ChronoConv2, Chronoms1);
+            Scoring.text = string.Format("{0:0}:{1:00}:{2:00}", Minutes, Secondes, Centiemes);
         }
     }
 

@@ -115,13 +115,12 @@ public class Niveau_Intermediaire : MonoBehaviour
         float Recup_Chrono_Info = Information_Niv_Man.Timer_Niveau;
         #region sauvegarde timer
         float Recup_Chrono = Rewind_Sauvegarde_Manager.Charger_Timer(Num_Lvl);
-        float Chronoms2 = Recup_Chrono / 100f;
-        float Chronoms1 = ((int)Recup_Chrono % 100);
-        float ChronoConv = ((int)(Recup_Chrono / 100f));
-        float ChronoConv2 = (((int)ChronoConv) % 60); //conversion en secondes
-        float ChronoConv3 = (((int)(ChronoConv / 60)) % 60); //conversion en minutes
+        float Centiemes = ((int)Recup_Chrono % 100);
+        float Secondes_Totales = ((int)(Recup_Chrono / 100f));
+        float Secondes = (((int)Secondes_Totales) % 60); //conversion en secondes
+        float Minutes = (((int)(Secondes_Totales / 60)) % 60); //conversion en minutes
 
-        Texte_Timer.text = string.Format("{0:0}:{1:00}:{2:00}", ChronoConv3, ChronoConv2, Chronoms1);
+        Texte_Timer.text = string.Format("{0:0}:{1:00}:{2:00}", Minutes, Secondes, Centiemes);
         #endregion
         if(Recup_Chrono_Save == Recup_Chrono_Info)
         {

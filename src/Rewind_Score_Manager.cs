@@ -56,12 +56,11 @@ public class Rewind_Score_Manager : MonoBehaviour {
         {
             Timer += Time.deltaTime;
             //transformer le timer en chrono d'UI
-            float Num_Minute = Timer;
-            int Minute = (int)(Num_Minute);
-            int dixiemes = (int)((Num_Minute - (int)Num_Minute) * 100);
-            int secondes = (int)(Minute % 60);
-            int minutes = (int)((Minute / 60) % 60);
-            string Strimer = string.Format("{0:0}:{1:00}:{2:00}", minutes, secondes, dixiemes);
+            int Secondes_Totales = (int)Timer;
+            int centiemes = (int)((Timer - Secondes_Totales) * 100);
+            int secondes = Secondes_Totales % 60;
+            int minutes = (Secondes_Totales / 60) % 60;
+            string Strimer = string.Format("{0:0}:{1:00}:{2:00}", minutes, secondes, centiemes);
             Ui_Manager.Temps_Compteur(Strimer);
         }
 
