@@ -501,7 +501,7 @@ public class Rewind_Controle_Personnage : MonoBehaviour
 
                     if (Manette && Vibration_Manette)
                     {
-                        Input_player.SetVibration(motorIndex, 1, VB_duration);
+                        Input_player.SetVibration(motorIndex, motorLevel, VB_duration);
                     }
                     //Un son a la mart
                     Sound_Manager.Joueur_Cac_Son(Numero_Arme_Cac + 1);
