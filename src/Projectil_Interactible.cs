@@ -21,7 +21,7 @@ public class Projectil_Interactible : MonoBehaviour
     {
         //Prise d'infomation
         Zone_Stockage = Position_Retour;
-        Nom_obj = transform.gameObject.transform.name;
+        Nom_obj = transform.name;
         Joueur = GameObject.FindGameObjectWithTag("Player").GetComponent<Rewind_Controle_Personnage>().Position_Attaque;
     }
 

@@ -654,7 +654,7 @@ public class Rewind_Controle_Personnage : MonoBehaviour
         if (En_Cours_Ralentissement)
         {
             Time_Manager.Stopper_Ralentissement();
-            Sound_Manager.GetComponent<Rewind_Sound_Manager>().Stop_AttenuaSon();
+            Sound_Manager.Stop_AttenuaSon();
         }
 
         //Disabled image

@@ -230,10 +230,10 @@ public class Rewind_UI_Manager : MonoBehaviour
         switch (Numero)
         {
             case 0:
-                Img_No_Shoot.gameObject.GetComponent<Image>().enabled = false;
+                Img_No_Shoot.enabled = false;
                 break;
             case 1:
-                Img_No_Death.gameObject.GetComponent<Image>().enabled = false;
+                Img_No_Death.enabled = false;
                 break;
         }
     }
