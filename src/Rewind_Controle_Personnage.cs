@@ -285,11 +285,11 @@ public class Rewind_Controle_Personnage : MonoBehaviour
         else
         {
             //Si le joueurs a une souris
-            Vector3 Vecteur_Vision = Input.mousePosition;
-            Vector3 Deuxieme_Vecteur = LaCamera.WorldToScreenPoint(transform.localPosition);
+            Vector3 Position_Souris = Input.mousePosition;
+            Vector3 Position_Ecran_Joueur = LaCamera.WorldToScreenPoint(transform.localPosition);
 
             //Calcul de point de focus
-            Vector2 Vecteur_Calcul = new Vector2(Vecteur_Vision.x - Deuxieme_Vecteur.x, Vecteur_Vision.y - Deuxieme_Vecteur.y);
+            Vector2 Vecteur_Calcul = new Vector2(Position_Souris.x - Position_Ecran_Joueur.x, Position_Souris.y - Position_Ecran_Joueur.y);
 
             //Rotation du joueurs a l'endroit de visee
             if (Vecteur_Calcul.x != 0f || Vecteur_Calcul.y != 0f)
