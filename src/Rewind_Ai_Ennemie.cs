@@ -234,13 +234,13 @@ public class Rewind_Ai_Ennemie : MonoBehaviour
                     if (Vector3.Angle(transform.forward, Player_Position) < Angle_Vue_Ennemie)
                     {
                         //Je lance un rayscan dans l'axe du player 
-                        RaycastHit hit2;
+                        RaycastHit Hit_Rayon;
 
                         // This Raycast overload has no length limit. Range comes only from the
                         // OverlapSphere above.
-                        if (Physics.Raycast(transform.position, Player_Position * Distance_Vision_Ennemie, out hit2))
+                        if (Physics.Raycast(transform.position, Player_Position * Distance_Vision_Ennemie, out Hit_Rayon))
                         {
-                            string Tag_Ennemie_hit = hit2.transform.tag;
+                            string Tag_Ennemie_hit = Hit_Rayon.transform.tag;
 
                             switch (Tag_Ennemie_hit)
                             {
@@ -252,7 +252,7 @@ public class Rewind_Ai_Ennemie : MonoBehaviour
                                     Dectecte_Player_Check = true;
 
                                     Entrain_De_Le_Voir = true;
-                                    Reperer_Joueur(hit2.transform.position);
+                                    Reperer_Joueur(Hit_Rayon.transform.position);
                                     break;
 
 
@@ -300,9 +300,9 @@ public class Rewind_Ai_Ennemie : MonoBehaviour
                     // The flee point mirrors the player through the enemy. Enemy at (2,0,0) and
                     // player at (0,0,0) gives (4,0,0).
                     Vector3 Direction = transform.position - Le_Joueur.transform.position;
-                    Vector3 Direction2 = transform.position + Direction;
+                    Vector3 Point_Fuite = transform.position + Direction;
 
-                    Navigation_Ennemie.SetDestination(Direction2);
+                    Navigation_Ennemie.SetDestination(Point_Fuite);
                 }
                 else
                 {
@@ -372,10 +372,10 @@ public class Rewind_Ai_Ennemie : MonoBehaviour
                 if (Vector3.Angle(transform.forward, Player_Position) < Angle_De_Tire)
                 {
                     //Je lance un rayscan dans l'axe du player 
-                    RaycastHit hit2;
-                    if (Physics.Raycast(transform.position, Player_Position * Distance_Vision_Ennemie, out hit2))
+                    RaycastHit Hit_Rayon;
+                    if (Physics.Raycast(transform.position, Player_Position * Distance_Vision_Ennemie, out Hit_Rayon))
                     {
-                        string Tag_Ennemie_hit = hit2.transform.tag;
+                        string Tag_Ennemie_hit = Hit_Rayon.transform.tag;
                         switch (Tag_Ennemie_hit)
                         {
                             case "Player":
@@ -427,8 +427,8 @@ public class Rewind_Ai_Ennemie : MonoBehaviour
                 Anim_Haut_Corps.Play("Ennemy_Haut_TPL");
                 Sound_Manager.Ennemie_Son_Tire(1);
 
-                GameObject Tireq = Instantiate(Projectil_Prefab, Arme_Obj.position, transform.rotation);
-                Tireq.transform.Rotate(0, UnityEngine.Random.Range(-Dispertion_Tire_Ennemie, Dispertion_Tire_Ennemie), 0);
+                GameObject Tire_Pistolet = Instantiate(Projectil_Prefab, Arme_Obj.position, transform.rotation);
+                Tire_Pistolet.transform.Rotate(0, UnityEngine.Random.Range(-Dispertion_Tire_Ennemie, Dispertion_Tire_Ennemie), 0);
                 break;
             case 5: //Tourelle
 
